@@ -28,8 +28,8 @@ public class CatSceneLife : MonoBehaviour {
 		if (GameMenu.Instance)
 			GameMenu.Instance.userPanel.SetActive (false);
 
-		if (QuestSystem.inst)
-			QuestSystem.inst.PlayerSwitchOff ();
+		if (GTAQuestSystem.inst)
+			GTAQuestSystem.inst.PlayerSwitchOff ();
 
 		GameObject QuestPanel = GameObject.Find ("QuestPanel");
 
@@ -52,9 +52,9 @@ public class CatSceneLife : MonoBehaviour {
 			GameMenu.Instance.userPanel.gameObject.SetActive (true);
 			GameObject.Find("MMusic").GetComponent<AudioSource>().enabled = true;
 			if (GetComponentInChildren<PlayerPosMarker> ())
-				QuestSystem.inst.PlayerSwitchOnInPos (GetComponentInChildren<PlayerPosMarker> ().transform);
+				GTAQuestSystem.inst.PlayerSwitchOnInPos (GetComponentInChildren<PlayerPosMarker> ().transform);
 			else
-				QuestSystem.inst.PlayerSwitchOnInPos (null);
+				GTAQuestSystem.inst.PlayerSwitchOnInPos (null);
 			
 		}
 

@@ -23,12 +23,12 @@ public class FireQuestHelper : MonoBehaviour
     }
 
     /// <summary>
-    /// The root is checked because colliders may sit on child bones of the NPC.
+    /// The collider's parents are searched because colliders may sit on child bones of the NPC.
     /// </summary>
     void OnTriggerExit(Collider col)
     {
         // получаем компонент aichar
-        AIChar ai = col.transform.root.GetComponent<AIChar>();
+        AIChar ai = col.GetComponentInParent<AIChar>();
 
         // проверяем, существует ли компонент aichar,
         // и имеется ли он в списке

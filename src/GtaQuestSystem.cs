@@ -32,9 +32,31 @@ public class GTAQuestSystem : MonoBehaviour {
 		inst.AcceptIter ();
 	}
 
+	/// <summary>
+	/// Drops the offer; the next one comes questInterval seconds later.
+	/// </summary>
 	public static void DeclineQuest ()
 	{
-		
+		inst.curQuest = null;
+		questIsReady = false;
+		questTimeStamp = Time.time;
+	}
+
+	/// <summary>
+	/// Cutscenes switch the player off while they play.
+	/// </summary>
+	public void PlayerSwitchOff ()
+	{
+		CharParameters.inst.gameObject.SetActive (false);
+	}
+
+	public void PlayerSwitchOnInPos (Transform pos)
+	{
+		CharParameters.inst.gameObject.SetActive (true);
+		if (pos) {
+			CharParameters.inst.transform.position = pos.position;
+			CharParameters.inst.transform.rotation = pos.rotation;
+		}
 	}
 
 	void Start() 

@@ -52,10 +52,6 @@ public class QuestThiefKill : MonoBehaviour {
 		// reference is null.
 		if (thief_charLige == null || thief_charLige.lifes <= 0)
 		{
-			// Completed is called with false and then with true in the same frame, so
-			// OnQuestCompleted can fire twice for one kill.
-			GetComponentInParent<BaseQuest> ().Completed (false);
-
 			// Delete indocator thief
 			IndicateObjOnMap indicateMark = tr_thiefs.GetComponent<IndicateObjOnMap> ();
 

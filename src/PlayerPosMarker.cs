@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Marks where a cutscene puts the player back.
+/// </summary>
+public class PlayerPosMarker : MonoBehaviour {
+}
