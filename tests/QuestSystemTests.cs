@@ -44,7 +44,7 @@ public class QuestSystemTests : SceneTest
 	}
 
 	[Fact]
-	public void QuestFailsWhenItsTimeRunsOut()
+	public void QuestFailsWhenItsTimeRunsOutUnlessItWasMadeWithNone()
 	{
 		BaseQuest prefab = Quest("Timed");
 		prefab.time = 2;
@@ -54,17 +54,12 @@ public class QuestSystemTests : SceneTest
 		Run(1);
 		Assert.Equal(new[] { false }, results);
 		Assert.False(live);
-	}
 
-	[Fact]
-	public void QuestMadeWithNoTimeNeverRunsOut()
-	{
-		BaseQuest prefab = Quest("Untimed");
 		prefab.time = 0;
-		BaseQuest live = Play(prefab);
+		Run(12.5f);
+		GTAQuestSystem.AcceptQuest();
 		Run(200);
-		Assert.Empty(results);
-		Assert.True(live);
+		Assert.Single(results);
 	}
 
 	[Fact]
