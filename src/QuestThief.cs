@@ -69,7 +69,7 @@ public class QuestThief : MonoBehaviour
 				botAIChar_woman = w.GetComponent<AIChar> ();
 
 				// The thief's map marker is removed so only the woman is shown.
-				IndicateObjOnMap o_t = tr_thiefs.GetComponent<IndicateObjOnMap> ();
+				IndicateObjOnMap o_t = tr_thiefs ? tr_thiefs.GetComponent<IndicateObjOnMap> () : null;
 				if (o_t) {
 					o_t.enabled = false;
 					DestroyImmediate (o_t);

@@ -53,7 +53,7 @@ public class QuestThiefKill : MonoBehaviour {
 		if (thief_charLige == null || thief_charLige.lifes <= 0)
 		{
 			// Delete indocator thief
-			IndicateObjOnMap indicateMark = tr_thiefs.GetComponent<IndicateObjOnMap> ();
+			IndicateObjOnMap indicateMark = tr_thiefs ? tr_thiefs.GetComponent<IndicateObjOnMap> () : null;
 
 			if (indicateMark) 
 			{

@@ -51,8 +51,10 @@ public class QuestJobTests : SceneTest
 		Assert.Equal(new[] { true }, results);
 	}
 
-	[Fact]
-	public void KillingTheThiefSucceedsOnce()
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void KillingTheThiefSucceedsOnce(bool destroyHim)
 	{
 		BaseQuest prefab = Quest("Thief", typeof(QuestThiefKill));
 		var kill = prefab.GetComponentInChildren<QuestThiefKill>();
@@ -64,7 +66,10 @@ public class QuestJobTests : SceneTest
 		MiniMapMark mark = thief.GetComponent<IndicateObjOnMap>().Mark;
 		Assert.Same(thief.transform, mark.target);
 
-		thief.lifes = 0;
+		if (destroyHim)
+			Object.Destroy(thief.gameObject);
+		else
+			thief.lifes = 0;
 		Run(1);
 		Assert.Equal(new[] { true }, results);
 		Assert.Null(mark.target);
