@@ -10,7 +10,7 @@ public class CinimaJob : MonoBehaviour {
 		// Only triggers already enabled when this runs are subscribed; later ones are not.
 		foreach(CinimaTrigger ct in CinimaTrigger.listCinimas)
 		{
-			ct.OnShowCinima.AddListener(OnShowCinimа);
+			ct.OnShowCinima.AddListener(OnShowCinima);
 		}
 	}
 
@@ -18,11 +18,11 @@ public class CinimaJob : MonoBehaviour {
 	{
 		foreach(CinimaTrigger ct in CinimaTrigger.listCinimas)
 		{
-			ct.OnShowCinima.RemoveListener(OnShowCinimа);
+			ct.OnShowCinima.RemoveListener(OnShowCinima);
 		}
 	}
 	
-	void OnShowCinimа()
+	void OnShowCinima()
 	{
 		if(GetComponent<BaseQuest>())
 			GetComponent<BaseQuest>().Completed(true);
