@@ -9,7 +9,7 @@ public class CinimaTrigger : MonoBehaviour
 {
 	private const string goNameMessage = "UICinimaMessage";
 
-	public static System.Collections.Generic.List<CinimaTrigger> listCinimas = new System.Collections.Generic.List<CinimaTrigger>();
+	public static List<CinimaTrigger> listCinimas = new List<CinimaTrigger>();
 
 	// Quest trigger
 	public UnityEvent OnShowCinima;

@@ -86,7 +86,7 @@ public class GTAQuestSystem : MonoBehaviour {
 	{
 		// curQuest holds the offered prefab until accepted; here it is swapped for a live
 		// instance, so a second accept would clone the running quest.
-		curQuest = (Instantiate (curQuest.transform, Vector3.zero, new Quaternion ())as Transform).GetComponent<BaseQuest> ();
+		curQuest = Instantiate (curQuest.transform, Vector3.zero, new Quaternion ()).GetComponent<BaseQuest> ();
 
 		if (OnQuestStarted != null)
 			OnQuestStarted ();
