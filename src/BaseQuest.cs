@@ -33,14 +33,14 @@ public class BaseQuest : MonoBehaviour {
 		}
 	}
 
-	public void Completed(bool vol)
+	public void Completed(bool result)
 	{
-		GTAQuestSystem.inst.QuestCompletedInter (vol);
+		GTAQuestSystem.inst.QuestCompletedInter (result);
 		// Destroy only takes effect at the end of the frame, so the rewards below are still
 		// granted.
 		Destroy (this.gameObject);
 
-		if (vol) 
+		if (result) 
 		{
 			AchievementsManager.AddGold (gold);
 

@@ -108,13 +108,13 @@ public class QuestThief : MonoBehaviour
 	{
 		stageQuest = STAGE_QUEST.GO_TO_THIEF;
 
-		Vector3 w_pos = positions [indexPosition].startPosition.transform.position;
-		GameObject w = Instantiate (prefabThiefs);
-		w.transform.position = w_pos;
-		w.AddComponent<IndicateObjOnMap> ();
-		thief_charLige = w.GetComponent<CharLife> ();
-		tr_thiefs = w.transform;
-		botAIChar_thief = w.GetComponent<AIChar> ();
+		Vector3 pos_thief = positions [indexPosition].startPosition.transform.position;
+		GameObject inst_thiefs = Instantiate (prefabThiefs);
+		inst_thiefs.transform.position = pos_thief;
+		inst_thiefs.AddComponent<IndicateObjOnMap> ();
+		thief_charLige = inst_thiefs.GetComponent<CharLife> ();
+		tr_thiefs = inst_thiefs.transform;
+		botAIChar_thief = inst_thiefs.GetComponent<AIChar> ();
 	}
 
 	void GetOutPassenger()
