@@ -93,10 +93,10 @@ public class FollowToPlayerNPC : MonoBehaviour
 	/// </summary>
 	private void OnDrawGizmos()
 	{
-		Gizmos.color = new Color (0, 1, 0, 1);
+		Gizmos.color = Color.green;
 		Gizmos.DrawWireSphere (transform.position, startFollowRadius);
 
-		Gizmos.color = new Color (1, 0, 0, 1);
+		Gizmos.color = Color.red;
 		Gizmos.DrawWireSphere (transform.position, maxFollowRadius);
 	}
 }
